@@ -69,7 +69,7 @@ public class SpawnerSystem : MonoBehaviour {
 
         FlyPowerLevel = new int[FlySpawners.Length];
 
-        FlyCurrent = new int[LandSpawners.Length]; ;
+        FlyCurrent = new int[FlySpawners.Length];
 
         FlyMax = new int[FlySpawners.Length];
 
