@@ -78,6 +78,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
 		public T[] GetComponentsInChildren<T>() =>
 			Hierarchy().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
