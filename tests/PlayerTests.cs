@@ -49,7 +49,7 @@ public class PlayerTests : GameTest
 		Run("frames 400");
 		Assert.Equal(4, Dropped());
 		foreach (var item in tags.SelectMany(Tagged))
-			Assert.True(Vector3.Distance(item.transform.position, Player.transform.position) < 43);
+			Assert.InRange(Vector3.Distance(item.transform.position, Player.transform.position), 0, 43);
 	}
 
 	[Fact]
