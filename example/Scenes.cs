@@ -127,7 +127,7 @@ public static class Scenes
 		var sensitivity = Make("Sensitivity", parent: sounds.OptionGP.transform).AddComponent<Slider>();
 
 		// The player's tank, its turret with the camera, and its spawn points
-		var player = Make("Player", "Player");
+		var player = Make("Player", "Player", x: 60, z: -60);
 		game.Player = player;
 		player.AddComponent<CharacterController>().radius = 3;
 		sounds.TankEngineSound = Make("TankEngine", parent: player.transform);
@@ -171,9 +171,9 @@ public static class Scenes
 		tank.AddComponent<Rewards>().TankDead = new[] { wreck };
 		var radarIcon = new Texture { name = "EnemyIcon" };
 		tank.AddComponent<EnemyMap>().icon = radarIcon;
-		var tankBar = tank.AddComponent<EnemyHealthBar>();
+		var tankBar = Make("EnemyHealthBar", parent: tank.transform, y: 4).AddComponent<EnemyHealthBar>();
 		tankBar.RadarObject = tank.transform;
-		tankBar.HealthFront = Make("EnemyHealthFront", parent: tank.transform, y: 4).transform;
+		tankBar.HealthFront = Make("EnemyHealthFront", parent: tankBar.transform).transform;
 		var plane = Prefab("Airplane", "EnemyFly");
 		plane.AddComponent<NavMeshAgent>().speed = 30;
 		plane.AddComponent<Patrol>();

@@ -110,7 +110,7 @@ public class PlayerTests : GameTest
 		Load(Scenes.Level);
 		FramesUntil(() => Tagged("EnemyLand").Any(), 300);
 		var tank = Tagged("EnemyLand")[0];
-		var front = tank.GetComponent<EnemyHealthBar>().HealthFront;
+		var front = tank.GetComponentsInChildren<EnemyHealthBar>()[0].HealthFront;
 		Run("hit EnemyLand 25", "frames 1");
 		Assert.Equal(0.75f, front.localScale.x, 3);
 		tank.GetComponent<Rewards>().DropRate = 100;
