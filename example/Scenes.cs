@@ -215,7 +215,7 @@ public static class Scenes
 		boundary.AddComponent<Collider>().radius = 100;
 		boundary.AddComponent<DestroyAll>();
 
-		pause.PausedBehaviours = new Behaviour[] { driving, look, supply };
+		pause.PausedBehaviours = new Behaviour[] { driving, look };
 	}
 
 	static GameObject Bonus(string tag, int amount, GameObject popup)
