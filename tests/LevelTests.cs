@@ -41,6 +41,24 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void AirplanesSpawnWithMoreFlyingThanLandSpawnerTypes()
+	{
+		Engine.AddScene("FlyOnly", () =>
+		{
+			var plane = Engine.Prefab("Airplane");
+			plane.tag = "EnemyFly";
+			var spawner = Engine.Prefab("FlySpawner").AddComponent<Spawner>();
+			(spawner.ObjectSpawn, spawner.SpawnCooldown) = (plane, 0);
+			var spawners = new GameObject("SpawnerSystem").AddComponent<SpawnerSystem>();
+			(spawners.LandSpawners, spawners.LandStartPositions) = (new GameObject[0], new Transform[0]);
+			(spawners.FlySpawners, spawners.FlyStartPositions) = (new[] { spawner.gameObject }, new[] { spawners.transform });
+		});
+		Load("FlyOnly");
+		Run("frames 2");
+		Assert.Single(Tagged("EnemyFly"));
+	}
+
+	[Fact]
 	public void TimerCountsDownAndTheLevelIsLostAtZero()
 	{
 		Load(Scenes.Level, 2);
