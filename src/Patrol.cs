@@ -52,7 +52,7 @@ public class Patrol : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (agent.remainingDistance < 30)
+        if (!agent.pathPending && agent.remainingDistance < 30)
         {
             GotoNextPoint();
         }

@@ -84,6 +84,11 @@ public class SpawnerSystem : MonoBehaviour {
 
 
 
+        LandposNumber = LandStartPositions.Length;
+
+        FlyposNumber = FlyStartPositions.Length;
+
+
         //For Land///
         for (int i = 0; i < LandSpawners.Length; i++) {
 
@@ -166,10 +171,6 @@ public class SpawnerSystem : MonoBehaviour {
             }
 
         }
-
-        LandposNumber = LandStartPositions.Length;
-
-        FlyposNumber = FlyStartPositions.Length;
     }
 
 }

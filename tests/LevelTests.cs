@@ -51,11 +51,12 @@ public class LevelTests : GameTest
 			(spawner.ObjectSpawn, spawner.SpawnCooldown) = (plane, 0);
 			var spawners = new GameObject("SpawnerSystem").AddComponent<SpawnerSystem>();
 			(spawners.LandSpawners, spawners.LandStartPositions) = (new GameObject[0], new Transform[0]);
-			(spawners.FlySpawners, spawners.FlyStartPositions) = (new[] { spawner.gameObject }, new[] { spawners.transform });
+			(spawners.FlySpawners, spawners.FlyStartPositions) = (new[] { spawner.gameObject }, Enumerable.Repeat(spawners.transform, 4).ToArray());
 		});
 		Load("FlyOnly");
 		Run("frames 2");
 		Assert.Single(Tagged("EnemyFly"));
+		Assert.Equal(4, Find<SpawnerSystem>().GetComponentsInChildren<Spawner>().Length);
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public class WorldTests : GameTest
 		FramesUntil(() => Tagged("EnemyFly").Any(), 300);
 		var plane = Tagged("EnemyFly")[0];
 		var agent = plane.GetComponent<NavMeshAgent>();
-		Run("frames 1");
+		Run("frames 2");
 		var before = agent.remainingDistance;
 		Run("frames 10");
 		Assert.Equal(before - 6, agent.remainingDistance, 1);
@@ -50,7 +50,7 @@ public class WorldTests : GameTest
 		for (var i = 0; i < 3; i++)
 		{
 			plane.transform.position = agent.destination;
-			Run("frames 1");
+			Run("frames 2");
 			visited.Add(agent.destination);
 		}
 		var points = Tagged("Destination").Select(d => d.transform.position.ToString()).OrderBy(p => p);
@@ -102,6 +102,7 @@ public class WorldTests : GameTest
 		Assert.False(tank);
 		Assert.Null(GameObject.Find("Tree"));
 		Assert.Equal(Player.position.z + 4, Find<FallingTree>().transform.position.z, 1);
+		Assert.Equal(90, Find<FallingTree>().transform.rotation.eulerAngles.x, 3);
 		Assert.Single(wreck.GetComponentsInChildren<ExplosionController>());
 		Run("frames 20");
 		Assert.Empty(wreck.GetComponentsInChildren<ExplosionController>());

@@ -79,27 +79,38 @@ namespace UnityEngine
 		public float GetAlpha() => alpha;
 	}
 
-	/// <summary>Moves its object straight toward the destination over the ground.</summary>
+	/// <summary>Moves its object straight toward the destination over the ground, after the scripts'
+	/// Update. A path asked for is ready the frame after; till then the old one is kept.</summary>
 	public class NavMeshAgent : MonoBehaviour
 	{
 		public float speed = 3.5f;
 		public bool autoBraking = true;
-		Vector3? target;
+		Vector3? target, asked;
+		int askedFrame;
 
 		public Vector3 destination
 		{
-			get => target ?? transform.position;
-			set => target = value;
+			get => asked ?? target ?? transform.position;
+			set
+			{
+				if (asked == null)
+					askedFrame = Time.frameCount;
+				asked = value;
+			}
 		}
+
+		public bool pathPending => asked != null;
 
 		public float remainingDistance => target == null ? 0 : Flat(target.Value - transform.position).magnitude;
 
-		public void ResetPath() => target = null;
+		public void ResetPath() => target = asked = null;
 
 		static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 
-		void Update()
+		void LateUpdate()
 		{
+			if (asked != null && Time.frameCount > askedFrame)
+				(target, asked) = (asked, null);
 			if (target == null)
 				return;
 			var step = speed * Time.deltaTime;
