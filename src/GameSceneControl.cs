@@ -235,7 +235,7 @@ public class GameSceneControl : MonoBehaviour {
         
 
         // Fraction of time left, e.g. 125 of 250 seconds halves the bar.
-        var percentages = (float)TimerCondition / MaxTimerCondition;        
+        var percentages = TimerCondition / MaxTimerCondition;        
         ForegroundTime.localScale = new Vector3(percentages, 1f, 1f);
 
         //QUEST FINISH

@@ -46,14 +46,14 @@ public class Spawner : MonoBehaviour {
 			// and are only ever incremented.
 			if (SpawnTag=="EnemyLand" && SpawnSys.GetComponent<SpawnerSystem>().LandCurrent[SpawnerIndex] < ThisLandMax)
 				{
-                    GameObject Spawn = (GameObject)Instantiate(ObjectSpawn, transform.position, Quaternion.identity);
+                    Instantiate(ObjectSpawn, transform.position, Quaternion.identity);
 					timeSpawnTemp=Time.time;
 					SpawnSys.GetComponent<SpawnerSystem>().LandCurrent[SpawnerIndex]+=1;				
 				}
 
 			if (SpawnTag=="EnemyFly" && SpawnSys.GetComponent<SpawnerSystem>().FlyCurrent[SpawnerIndex] < ThisFlyMax)
 				{
-                    GameObject Spawn = (GameObject)Instantiate(ObjectSpawn, transform.position, Quaternion.identity);
+                    Instantiate(ObjectSpawn, transform.position, Quaternion.identity);
 					timeSpawnTemp=Time.time;
 					SpawnSys.GetComponent<SpawnerSystem>().FlyCurrent[SpawnerIndex]+=1;
 				}
