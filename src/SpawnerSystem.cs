@@ -120,12 +120,12 @@ public class SpawnerSystem : MonoBehaviour {
             for (int j = 0; j < LandSpawnerMaxCount[i]; j++) {
 
                 // Start points are drawn independently, so several copies can share one point.
-                GameObject Spawner = Instantiate(LandSpawners[i], LandStartPositions[Random.Range(0, LandStartPositions.Length)].position, Quaternion.identity) as GameObject;
-                Spawner.transform.SetParent(transform);
-                Spawner.GetComponent<global::Spawner>().ObjectCount = LandMaxCount;
-                Spawner.GetComponent<global::Spawner>().SpawnerIndex = i;
+                GameObject spawner = Instantiate(LandSpawners[i], LandStartPositions[Random.Range(0, LandStartPositions.Length)].position, Quaternion.identity) as GameObject;
+                spawner.transform.SetParent(transform);
+                spawner.GetComponent<Spawner>().ObjectCount = LandMaxCount;
+                spawner.GetComponent<Spawner>().SpawnerIndex = i;
 
-                Spawner.GetComponent<global::Spawner>().ThisLandMax = LandMax[i];
+                spawner.GetComponent<Spawner>().ThisLandMax = LandMax[i];
 
             }
 
@@ -160,13 +160,13 @@ public class SpawnerSystem : MonoBehaviour {
 
             for (int j = 0; j < FlySpawnerMaxCount[i]; j++) {
 
-                GameObject Spawner = Instantiate(FlySpawners[i], FlyStartPositions[Random.Range(0, FlyStartPositions.Length)].position, Quaternion.identity) as GameObject;
-                Spawner.transform.SetParent(transform);
+                GameObject spawner = Instantiate(FlySpawners[i], FlyStartPositions[Random.Range(0, FlyStartPositions.Length)].position, Quaternion.identity) as GameObject;
+                spawner.transform.SetParent(transform);
 
-                Spawner.GetComponent<global::Spawner>().ObjectCount = FlyMaxCount;
-                Spawner.GetComponent<global::Spawner>().SpawnerIndex = i;
+                spawner.GetComponent<Spawner>().ObjectCount = FlyMaxCount;
+                spawner.GetComponent<Spawner>().SpawnerIndex = i;
 
-                Spawner.GetComponent<global::Spawner>().ThisFlyMax = FlyMax[i];
+                spawner.GetComponent<Spawner>().ThisFlyMax = FlyMax[i];
 
             }
 
